@@ -196,7 +196,6 @@ public class StoryPlayer : MonoBehaviour
         //跳轉到指定故事
         NextPoint.SetActive(false);
         Index = _Index;
-        Str_Index = 0;
         GetNextStory();
     }
 
@@ -272,6 +271,7 @@ public class StoryPlayer : MonoBehaviour
                 // Typing restarts from empty. The old text stays on screen until the first new
                 // character is added.
                 Currnet_Str = string.Empty;
+                Str_Index = 0;
                 Target_Str = TempStory_Data[Index].text;
 
                 string tempStr = string.Empty;

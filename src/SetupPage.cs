@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 設定頁
+/// </summary>
+public class SetupPage : MonoBehaviour
+{
+}
