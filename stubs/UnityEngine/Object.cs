@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -36,9 +37,9 @@ namespace UnityEngine
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = Copy(_Original, null, map);
             // References into the copied hierarchy point at their copies
-            foreach (Object made in map.Values)
+            foreach (Component made in map.Values.OfType<Component>())
             {
-                for (Type t = made.GetType(); made is Component && t != typeof(Object); t = t.BaseType)
+                for (Type t = made.GetType(); t != typeof(Object); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
@@ -55,6 +56,7 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject _Src, Transform _Parent, Dictionary<Object, Object> _Map)
         {
+            // The root copy stays inactive until its references are mended
             GameObject obj = new GameObject(_Src.name);
             obj.Active = _Parent != null && _Src.Active;
             obj.transform.SetParent(_Parent);
