@@ -41,7 +41,7 @@ namespace UnityEngine
             Input.Down = Input.Held && !Input.WasHeld;
             Input.Up = !Input.Held && Input.WasHeld;
             Input.WasHeld = Input.Held;
-            foreach (Component c in Components.ToArray())
+            foreach (Component c in Components)
             {
                 if (c is AudioSource a && a.isPlaying && a.enabled && a.gameObject.activeInHierarchy)
                 {
@@ -108,7 +108,10 @@ namespace UnityEngine
             Building = false;
             foreach (GameObject obj in Objects.ToArray())
             {
-                Wake(obj);
+                if (obj.transform.parent == null)
+                {
+                    Wake(obj);
+                }
             }
             Starts();
         }
