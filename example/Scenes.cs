@@ -243,7 +243,7 @@ public static class Scenes
 
     static void ClickScene()
     {
-        GameManager manager = Round(10, "We_Wish_You", true, 1, 30, "礼物会一个接一个送来", "点击屏幕，收下最前面的礼物", "在时间内收齐全部礼物");
+        GameManager manager = Round(10, "We_Wish_You", true, 1, 60, "礼物会一个接一个送来", "点击屏幕，收下最前面的礼物", "在时间内收齐全部礼物");
         GameObject prefabs = Obj("Prefabs", null, false);
 
         ClickGame.Item item = Art("Gift", prefabs, 0, 0).gameObject.AddComponent<ClickGame.Item>();

@@ -38,6 +38,14 @@ public class GameTests
         }
         Assert.Equal(1, overItem.Index);
         Assert.Equal(-1f, overItem.OverItem_List[0].transform.position.x);
+
+        // The scene's time is enough to win the round
+        for (int i = 0; i < 1500 && !Shown("SucessGroup"); i++)
+        {
+            Do("tap 0 0", "wait 0.04");
+        }
+        Assert.True(Shown("SucessGroup"));
+        Assert.True(Get<GameTimer>().Timer > 0);
     }
 
     [Fact]

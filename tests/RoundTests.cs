@@ -28,11 +28,11 @@ public class RoundTests
         Do("wait 2.5");
         Assert.Equal("1", Text("ReadyText"));
         Assert.False(manager.GameStart);
-        Assert.Equal(30, timer.Timer);
+        Assert.Equal(60, timer.Timer);
         Do("wait 0.6");
         Assert.True(manager.GameStart);
         Assert.False(Shown("ReadyGroup"));
-        Assert.True(timer.Timer < 30);
+        Assert.True(timer.Timer < 60);
 
         // Once its chapter was seen, Skip shows and wins the round
         Open("ClickGame", 1);
@@ -46,7 +46,7 @@ public class RoundTests
     public void Timer_out_ends_the_round_and_PlayAgain_reloads_it()
     {
         Open("ClickGame");
-        Do("press Start", "wait 33.1");
+        Do("press Start", "wait 63.1");
         Assert.Equal("00", Text("TimerText"));
         Assert.False(Shown("OverGroup"));
         Do("wait 1.5");
@@ -60,7 +60,7 @@ public class RoundTests
         Assert.Equal("ClickGame", Application.loadedLevelName);
         Assert.NotSame(old, Get<GameManager>());
         Assert.True(Shown("TutorialGroup"));
-        Assert.Equal(30, Get<GameTimer>().Timer);
+        Assert.Equal(60, Get<GameTimer>().Timer);
     }
 
     [Fact]
