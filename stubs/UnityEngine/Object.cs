@@ -78,11 +78,18 @@ namespace UnityEngine
             return obj;
         }
 
+        // Coroutines are checked once for the whole tree
         public static void Destroy(GameObject _Obj)
+        {
+            Remove(_Obj);
+            Engine.StopRoutines();
+        }
+
+        static void Remove(GameObject _Obj)
         {
             foreach (Transform child in _Obj.transform.Children.ToArray())
             {
-                Destroy(child.gameObject);
+                Remove(child.gameObject);
             }
             _Obj.transform.SetParent(null);
             _Obj.Destroyed = true;
@@ -92,7 +99,6 @@ namespace UnityEngine
                 Engine.Components.Remove(c);
             }
             Engine.Objects.Remove(_Obj);
-            Engine.StopRoutines();
         }
 
         // Kept across scene loads
