@@ -29,11 +29,12 @@ public class StoryMask : MonoBehaviour
         {
             //時間結束
             //啟動事件並且關閉腳本
-            m_Event.Invoke();
-            // The component disables itself, so the callback fires only once per fade.
+            // The component disables itself, so the callback fires only once per fade. It does
+            // so first, so a callback can start the next fade.
             enabled = false;
             // The mask blocks clicks only while a fade is running.
             Mask.raycastTarget = false;
+            m_Event.Invoke();
         }
     }
 

@@ -40,8 +40,8 @@ public class YomobBanner : Banner_AdClass
 
         float test_posX = (PosX - original_width / 2) / 128f;
         float test_posY = (-PosY + original_Height / 2) / 128f;
-        // The banner is configured only when the SDK reports that init has finished. The lambda
-        // reads the Ad_* fields when it runs, not when it is assigned.
+        // The banner is configured by the init-finished handler. The lambda reads the Ad_* fields
+        // when it runs, not when it is assigned.
         Together.TGSDK.SDKInitFinishedCallback = (msg) =>
         {
             Together.TGSDK.TagPayingUser(Together.TGPayingUser.TGMediumPaymentUser, "CNY", 0, 0);
@@ -52,9 +52,12 @@ public class YomobBanner : Banner_AdClass
 
             Together.TGSDK.SetBannerConfig(AdsId, "TGBannerNormal", Ad_PosX, Ad_PosY, Ad_Width, Ad_Height, 30);
         };
+        // Init runs after a successful preload, when the SDK has already finished init, so the
+        // handler runs now.
+        Together.TGSDK.SDKInitFinishedCallback(AdsId);
 
 
-        // The ad is shown right after the callback is registered, without waiting for it to fire.
+        // The ad is shown once the banner is configured.
         TestAdsShow();
     }
 

@@ -64,6 +64,20 @@ public class StoryTests
     }
 
     [Fact]
+    public void A_fade_callback_can_start_the_next_fade()
+    {
+        Open("Story");
+        StoryMask mask = Get<StoryMask>();
+        int ends = 0;
+        mask.FadeOut(() => mask.FadeIn(() => ends++));
+        Do("wait 1.1");
+        Assert.True(mask.enabled && mask.Mask.raycastTarget);
+        Do("wait 1");
+        Assert.Equal(1, ends);
+        Assert.False(mask.enabled);
+    }
+
+    [Fact]
     public void Replay_from_the_diary_returns_to_Main_without_levelling_up()
     {
         Open("Main", 1);

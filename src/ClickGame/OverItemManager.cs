@@ -39,10 +39,11 @@ namespace ClickGame
             }
             else
             {
-                // A call on a full stack adds nothing and moves to the next position. Clearing the
-                // list leaves the earlier objects in the scene.
+                // A call on a full stack moves to the next position and adds the item there.
+                // Clearing the list leaves the earlier objects in the scene.
                 Index++;
                 OverItem_List.Clear();
+                AddOverItem();
             }
         }
     }

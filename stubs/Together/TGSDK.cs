@@ -42,7 +42,8 @@ namespace Together
         static string GDPRStatus = string.Empty;
         static string AgeRestricted = string.Empty;
 
-        // Starts afresh: the callbacks and ads of an earlier scene are forgotten
+        // Starts afresh: the callbacks and ads of an earlier scene are forgotten. Init finishes
+        // here, before the game sets any handler, so SDKInitFinishedCallback is never called.
         public static void Initialize(string _GameId)
         {
             GameId = _GameId;
@@ -67,7 +68,6 @@ namespace Together
             Loaded = true;
             Shown.Clear();
             PreloadAdSuccessCallback?.Invoke(GameId);
-            SDKInitFinishedCallback?.Invoke(GameId);
         }
 
         // A loaded ad not yet shown since the last preload
