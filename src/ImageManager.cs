@@ -27,13 +27,11 @@ public class ImageManager : MonoBehaviour
     //根據名稱拿劇情圖
     public Sprite GetStoryPic(string _name)
     {
-        Sprite temp = null;
-        string name = _name;
-        temp = Story_Atlas.GetSprite(name);
+        Sprite temp = Story_Atlas.GetSprite(_name);
 
         if (temp == null)
         {
-            Debug.LogWarning("找不到StoryImg:" + name);
+            Debug.LogWarning("找不到StoryImg:" + _name);
         }
 
         return temp;

@@ -273,15 +273,6 @@ public class StoryPlayer : MonoBehaviour
                 Currnet_Str = string.Empty;
                 Str_Index = 0;
                 Target_Str = TempStory_Data[Index].text;
-
-                string tempStr = string.Empty;
-
-                for (int j = 0; j < Target_Str.Length; j++)
-                {
-                    tempStr += Target_Str[j];
-                }
-
-                Target_Str = tempStr;
             }
 
             //Name
