@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour
         Cur_Score += _Value;
         Cur_Score = Mathf.Clamp(Cur_Score, 0, Max_Score);
         // Max_Score must be nonzero or progress becomes NaN.
-        float proessValue = (float)Cur_Score / (float)Max_Score;
+        float proessValue = (float)Cur_Score / Max_Score;
         string temp_txt = string.Empty + Cur_Score + "/" + Max_Score;
         Game_Progress.SetProgress(proessValue, temp_txt);
         if (proessValue>=1)
@@ -87,7 +87,7 @@ public class GameManager : MonoBehaviour
     {
         Cur_Score += _Value;
         Cur_Score = Mathf.Clamp(Cur_Score, 0, Max_Score);
-        float proessValue = (float)Cur_Score / (float)Max_Score;
+        float proessValue = (float)Cur_Score / Max_Score;
         string temp_txt = string.Empty + Cur_Score + "/" + Max_Score;
         Game_Progress.SetProgress(proessValue, temp_txt);
         if (proessValue >= 1)
@@ -106,7 +106,7 @@ public class GameManager : MonoBehaviour
         if (Max_Score<200)
         {
             Max_Score += _Value;
-            float proessValue = (float)Cur_Score / (float)Max_Score;
+            float proessValue = (float)Cur_Score / Max_Score;
             string temp_txt = string.Empty + Cur_Score + "/" + Max_Score;
             Game_Progress.SetProgress(proessValue, temp_txt);
         }

@@ -26,8 +26,8 @@ public class YomobBanner : Banner_AdClass
 
         // Scales from the 720x1280 design size to the screen. On 1080x1920 both factors are 1.5,
         // so the default 720x150 banner becomes 1080x225.
-        float _x = (float)Screen.width / original_width;
-        float _y = (float)Screen.height / original_Height;
+        float _x = Screen.width / original_width;
+        float _y = Screen.height / original_Height;
 
         Ad_Width = width * _x;
         Ad_Height = Height * _y;

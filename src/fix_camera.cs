@@ -15,7 +15,7 @@ public class fix_camera : MonoBehaviour {
     private void Awake()
     {
         // E.g. 1080x1920 portrait: 1920/1080 × 1024/768 × 5 ≈ 11.85.
-        float orthographicSize = (float)Screen.height / (float)Screen.width * baseWidth / baseHeight * baseOrthographicSize;
+        float orthographicSize = (float)Screen.height / Screen.width * baseWidth / baseHeight * baseOrthographicSize;
         camera.orthographicSize = Mathf.Max(orthographicSize, baseOrthographicSize);
         //スクリーンの解像度によって、縦に表示しきれない時はカメラのサイズを変更します
     }

@@ -24,7 +24,7 @@ namespace ClickGame
             Timer += Time.deltaTime;
             // The spawn interval is the outstanding count / 60 seconds. Max 10 and Cur 4 give 0.1
             // s, and when the two are equal an item spawns every frame.
-            float Target = (float)(Game_Manager.Max_Score - Game_Manager.Cur_Score) / 60f;
+            float Target = (Game_Manager.Max_Score - Game_Manager.Cur_Score) / 60f;
             if (Timer >= Target)
             {
                 Game_Manager.AddMaxScore(1);

@@ -35,7 +35,7 @@ namespace ClickGame
             {
                 GameObject Temp = Instantiate(Prefab);
                 OverItem_List.Add(Temp);
-                Temp.transform.position = new Vector3(Pos_Arr[Index].x, 0.11f * OverItem_List.Count + Pos_Arr[Index].y, -(float)OverItem_List.Count / 100f);
+                Temp.transform.position = new Vector3(Pos_Arr[Index].x, 0.11f * OverItem_List.Count + Pos_Arr[Index].y, -OverItem_List.Count / 100f);
             }
             else
             {
