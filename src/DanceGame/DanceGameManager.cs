@@ -99,29 +99,29 @@ namespace DanceGame
             if (_Index == Index)
             {
                 // E.g. Speed 0.4 and swipe at 0.43 gives 0.03, a perfect.
-                float progressValue = Mathf.Abs(Speed - Timer);
-                if (progressValue<0.05f)
+                float offset = Mathf.Abs(Speed - Timer);
+                if (offset<0.05f)
                 {
                     print("完美");
                     Game_Dialog.SetInfo(0);
                     Game_Manager.AddScore(1,4);
                     SE.PlayAudio("O");
                 }
-                else if (progressValue < 0.1f)
+                else if (offset < 0.1f)
                 {
                     print("酷");
                     Game_Dialog.SetInfo(1);
                     Game_Manager.AddScore(1, 4);
                     SE.PlayAudio("O");
                 }
-                else if (progressValue < 0.5f)
+                else if (offset < 0.5f)
                 {
                     print("好");
                     Game_Dialog.SetInfo(2);
                     Game_Manager.AddScore(1, 4);
                     SE.PlayAudio("O");
                 }
-                else if (progressValue < 1)
+                else if (offset < 1)
                 {
                     print("糟");
                     Player.SetBlue();
