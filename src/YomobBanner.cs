@@ -35,11 +35,6 @@ public class YomobBanner : Banner_AdClass
         Ad_PosX = PosX * _x;
         Ad_PosY = PosY * _y;
 
-        float W = width / 5.12f;
-        float H = Height / 5.12f;
-
-        float test_posX = (PosX - original_width / 2) / 128f;
-        float test_posY = (-PosY + original_Height / 2) / 128f;
         // The banner is configured by the init-finished handler. The lambda reads the Ad_* fields
         // when it runs, not when it is assigned.
         Together.TGSDK.SDKInitFinishedCallback = (msg) =>
